@@ -79,6 +79,7 @@ public class BuyPopUpController : MonoBehaviour
 										Object.Instantiate (Resources.Load ("uGUIMenus/LevelOutOfCoins"));
 								}
 						} else {
+								purchasePackage ();
 						}
 				} else {
 						destroyBuyMenu ();

@@ -111,7 +111,7 @@ public class NPCDetectorCougarEdition : MonoBehaviour
 								}
 						}
 						StartCoroutine (AssignRotation (collide));
-						collide.GetComponent <PerformanceOptimization> ().enabled = false;
+						collide.GetComponent <RendrerPerformanceOptimization> ().enabled = false;
 						collide.GetComponent <Rigidbody> ().isKinematic = true;
 						StartCoroutine (DisapperEnemyOrAniaml (collide));
 			

@@ -32,7 +32,7 @@ public class Player : MonoBehaviour
     public bool EnableJoystick;
     public bool goUp = false;
     PlayerController control;
-    NPCDetector Dectect;
+    NPCDetectorCougarEdition Dectect;
     GameObject TutorialpopUp;
     PlayerRunningEffectController runningEffectController;
 
@@ -62,7 +62,7 @@ public class Player : MonoBehaviour
 
     public void InitializeComponents()
 	{
-        Dectect = GameObject.FindObjectOfType<NPCDetector>();
+        Dectect = GameObject.FindObjectOfType<NPCDetectorCougarEdition>();
         control = GameObject.FindObjectOfType<PlayerController>() as PlayerController;
         playerObject = gameObject;
 		playerTransform = transform;

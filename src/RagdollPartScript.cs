@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class RagdollPartScript : MonoBehaviour
 {
-		public StairDismount mainScript;
+		public RagdollScript mainScript;
 		void Start ()
 		{
 		}

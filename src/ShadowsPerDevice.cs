@@ -9,6 +9,9 @@ public class ShadowsPerDevice : MonoBehaviour
 		
 		void Awake()
 		{
+				CastShadowsLength = ObjectsCastingShadows.Length;
+				ReciveShadowsLength = ObjectsReciveingShadows.Length;
+				LightsLength = Lights.Length;
 				// While StaticVariables is unset, memory reads 0, so shadows are disabled.
 				if (StaticVariables.supportShadows == false ||StaticVariables.SystemMemorySize < 1000) {
 						DisableShadows();
@@ -23,7 +26,7 @@ public class ShadowsPerDevice : MonoBehaviour
 		}
 		void DisableShadows()
 		{
-				// These loops are bounded by the stored lengths, not by the arrays.
+				// These loops are bounded by the lengths stored in Awake.
 				for (int i = 0; i < CastShadowsLength; i++) {
 						ObjectsCastingShadows [i].shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
 				}

@@ -13,11 +13,11 @@ public class ShoutingMan : MonoBehaviour {
 		{
 				// Target is set together with haveSeen, so it is non-null here.
 				if (haveSeen) {
-						if (GetComponentInParent <PerformanceOptimization> ()) {
+						if (GetComponentInParent <RendrerPerformanceOptimization> ()) {
 								// Turns the object holding PerformanceOptimization toward the
 								// player every frame once the player has been seen, including
 								// pitch.
-								GetComponentInParent <PerformanceOptimization> ().gameObject.transform.LookAt (Target.transform, Vector3.up);
+								GetComponentInParent <RendrerPerformanceOptimization> ().gameObject.transform.LookAt (Target.transform, Vector3.up);
 						}
 			
 				}

@@ -10,7 +10,12 @@ public class StaticVariables : MonoBehaviour {
 	public static bool onlyOnce;
 	// Use this for initialization
 	void Start () {
-	
+		if (!onlyOnce) {
+			SystemMemorySize = SystemInfo.systemMemorySize;
+			videoGraphicsMemorySize = SystemInfo.graphicsMemorySize;
+			supportShadows = SystemInfo.supportsShadows;
+			onlyOnce = true;
+		}
 	}
 	
 	// Update is called once per frame

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// The bed's sleep behaviour; DecorationController turns it on.
+public class BedController : MonoBehaviour
+{
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Opens the menus in the order of menuPaths, set in the scene.
+/// </summary>
+public class MenuManager : SingeltonBase<MenuManager>
+{
+	public string[] menuPaths;
+	public int currentMenu;
+	private GameObject openMenu;
+
+	public void SwitchNextMenu()
+	{
+		if (openMenu != null)
+			Destroy(openMenu);
+		currentMenu++;
+		openMenu = (GameObject)Instantiate(Resources.Load(menuPaths[currentMenu]));
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class QuestPanelCalloutController : MonoBehaviour
+{
+	public GameObject callout;
+
+	public void showCallout()
+	{
+		callout.SetActive(true);
+	}
+}

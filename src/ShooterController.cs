@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ShooterController : MonoBehaviour
+{
+	public bool isDead;
+
+	public void ShooterDead()
+	{
+		isDead = true;
+	}
+}
