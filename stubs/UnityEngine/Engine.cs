@@ -99,22 +99,22 @@ namespace UnityEngine
 					bool first = !contacts.Contains((a, b));
 					if (a.isTrigger || b.isTrigger)
 					{
-						if (first) Contact(a, b, "OnTriggerEnter", a, b);
-						Contact(a, b, "OnTriggerStay", a, b);
+						if (first) Contact(a, b, "OnTriggerEnter", b, a);
+						Contact(a, b, "OnTriggerStay", b, a);
 					}
 					else if (first) Contact(a, b, "OnCollisionEnter", new Collision { collider = b }, new Collision { collider = a });
 				}
 			foreach (var (a, b) in contacts)
 				if ((a.isTrigger || b.isTrigger) && !touching.Contains((a, b)) && all.Contains(a) && all.Contains(b) && !a.destroyed && !b.destroyed)
-					Contact(a, b, "OnTriggerExit", a, b);
+					Contact(a, b, "OnTriggerExit", b, a);
 			contacts = touching;
 		}
 
 		/// <summary>Both sides get the message, disabled scripts too; each is told of the other.</summary>
 		static void Contact(Collider a, Collider b, string message, object toA, object toB)
 		{
-			foreach (MonoBehaviour m in a.GetComponents<MonoBehaviour>()) m.Send(message, toA == a ? b : toA);
-			foreach (MonoBehaviour m in b.GetComponents<MonoBehaviour>()) m.Send(message, toB == b ? a : toB);
+			foreach (MonoBehaviour m in a.GetComponents<MonoBehaviour>()) m.Send(message, toA);
+			foreach (MonoBehaviour m in b.GetComponents<MonoBehaviour>()) m.Send(message, toB);
 		}
 
 		internal static void AddInvoke(MonoBehaviour owner, string method, float delay) { invokes.Add((owner, method, now + delay)); }
@@ -134,7 +134,7 @@ namespace UnityEngine
 		internal static bool IsRoot(GameObject go) { return roots.Contains(go); }
 
 		/// <summary>Every object in the scene, parents before their children.</summary>
-		internal static List<GameObject> SceneObjects()
+		public static List<GameObject> SceneObjects()
 		{
 			var list = new List<GameObject>();
 			void Add(GameObject go) { list.Add(go); foreach (Transform t in go.transform.children) Add(t.gameObject); }

@@ -200,10 +200,13 @@ namespace UnityEngine
 			return c;
 		}
 
+		/// <summary>Calls the method on every script of this object; it is an error if none has it.</summary>
 		public void SendMessage(string methodName)
 		{
+			bool received = false;
 			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour m) m.Send(methodName);
+				if (c is MonoBehaviour m) received |= m.Send(methodName);
+			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
 		public static GameObject Find(string name)
