@@ -82,8 +82,8 @@ static class Program
 
 		System.Console.WriteLine("Level index " + UserPrefs.currentLevel + " spawned: " +
 			string.Join(", ", Engine.SceneObjects().Where(o => o.name.EndsWith("(Clone)")).Select(o => o.name)));
+		Engine.Step();
 		System.Console.WriteLine("Joystick popup shown: " + (GameObject.Find("JoystickPopup") != null));
-
 		while (Object.FindObjectOfType<ChallengeStartCounterScript>() != null) Engine.Step();
 		System.Console.WriteLine("t=" + Time.time.ToString("F2") + " challenge started: " + Constants.currentLevelType +
 			", mission count " + Variables.currentMissionCount + ", Hud shows " + GameObject.Find("Hud").GetComponent<Text>().text);
