@@ -238,6 +238,7 @@ public class WorldTests : GameTest
 			Make("Main Camera", "MainCamera").AddComponent<Camera>();
 			Make("Manager", "Manager").AddComponent<CameraPositionController>();
 			var body = Make("Player", "Player", x: 1);
+			body.transform.eulerAngles = new Vector3(0, 90, 0);
 			anim = body.AddComponent<Animator>();
 			var distance = body.AddComponent<CameraDistanceController>();
 			distance.lowerVal = 3;
@@ -253,9 +254,9 @@ public class WorldTests : GameTest
 		Engine.Run(3f);
 		Assert.Equal(3f, Variables.cameraDistance, 1);
 		Transform eye = Camera.main.transform;
-		Assert.Equal(-Variables.cameraDistance, eye.position.z, 3);
-		Assert.Equal(1f, eye.position.x, 3);
-		Assert.Equal(0f, eye.eulerAngles.y, 2);
+		Assert.Equal(1f - Variables.cameraDistance, eye.position.x, 3);
+		Assert.Equal(0f, eye.position.z, 3);
+		Assert.Equal(90f, eye.eulerAngles.y, 2);
 	}
 
 	[Fact]
