@@ -101,7 +101,7 @@ namespace UnityEngine
 
 		internal virtual void DestroyNow() { destroyed = true; }
 
-		public override bool Equals(object other) { return other is Object o ? this == o : other == null && this == null; }
+		public override bool Equals(object other) { return other is Object o ? ReferenceEquals(this, o) : other == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 	}
 
