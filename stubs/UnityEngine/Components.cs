@@ -42,7 +42,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool mute;
-		public bool loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; }
@@ -58,7 +57,7 @@ namespace UnityEngine
 	public class Renderer : Behaviour
 	{
 		Material mat;
-		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+		public Material material { get { return mat ?? (mat = new Material()); } }
 		public Rendering.ShadowCastingMode shadowCastingMode = Rendering.ShadowCastingMode.On;
 		public bool receiveShadows = true;
 	}

@@ -113,7 +113,6 @@ namespace UnityEngine
 		public Transform transform { get; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 		internal GameObject(string name, bool inScene)
 		{
@@ -260,7 +259,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(false); }
 		public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 
 		internal override void DestroyNow()
 		{
