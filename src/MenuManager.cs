@@ -7,7 +7,8 @@ public class MenuManager : SingeltonBase<MenuManager>
 {
 	public string[] menuPaths;
 	public int currentMenu;
-	private GameObject openMenu;
+	// The open menu; the scene sets it to its opening menu.
+	public GameObject openMenu;
 
 	public void SwitchNextMenu()
 	{

@@ -1,7 +1,7 @@
 public class Variables
 {
 	public static bool RestorePurchases;
-	public static float cameraDistance;
+	public static float cameraDistance = 4;
 	public static int areaID;
 	public static int currentMissionCount;
 	// While set, the saved outfit piece shows when a cat model starts.

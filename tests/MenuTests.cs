@@ -153,7 +153,9 @@ public class MenuTests : GameTest
 			menu.playerLocks = new[] { Make("Lock0"), Make("Lock1"), Make("Lock2"), Make("Lock3") };
 			menu.buyPanel = Make("BuyPanel");
 			menu.totalCoinsText = menu.gameObject.AddComponent<Text>();
-			Make("Menus").AddComponent<MenuManager>().menuPaths = new[] { "uGUIMenus/PlayerSelection", "uGUIMenus/LevelSelection" };
+			var menus = Make("Menus").AddComponent<MenuManager>();
+			menus.menuPaths = new[] { "uGUIMenus/PlayerSelection", "uGUIMenus/LevelSelection" };
+			menus.openMenu = menu.gameObject;
 		});
 		Engine.Step();
 		return popup;
@@ -173,6 +175,7 @@ public class MenuTests : GameTest
 		Assert.Contains("150 Coins", popup.buyText.text);
 		Assert.True(popup.coinsSprite.enabled);
 		popup.IsSourcePlayBtn = true;
+		var selection = GameObject.Find("Selection").GetComponent<Text>();
 		Tap(popup, "btn_Yes");
 		Assert.Equal(50, UserPrefs.totalCoins);
 		Assert.Equal(1, PlayerPrefs.GetInt("playerUnlock1"));
@@ -181,8 +184,9 @@ public class MenuTests : GameTest
 		Assert.Null(GameObject.Find("Lock1"));
 		Assert.NotNull(GameObject.Find("Lock2"));
 		Assert.Null(GameObject.Find("BuyPanel"));
-		Assert.Equal("50", GameObject.Find("Selection").GetComponent<Text>().text);
+		Assert.Equal("50", selection.text);
 		Assert.True(popup == null);
+		Assert.Null(GameObject.Find("Selection"));
 		Assert.NotNull(GameObject.Find("LevelSelection(Clone)"));
 	}
 

@@ -216,8 +216,9 @@ public class WorldTests : GameTest
 			callout.SetActive(false);
 			var quest = Make("Quest");
 			quest.AddComponent<QuestPanelCalloutController>().callout = callout;
-			Make("Okay", parent: tutorial).AddComponent<CancelTutorial>().setQuestPanel(quest);
+			Make("Okay", parent: tutorial).AddComponent<CancelTutorial>();
 		});
+		Engine.Step();
 		Time.timeScale = 0;
 		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.LEVELFAIL);
 		GameObject.Find("Okay").SendMessage("OnClick");
@@ -244,7 +245,6 @@ public class WorldTests : GameTest
 			distance.lowerVal = 3;
 			distance.upperVal = 5;
 		});
-		Variables.cameraDistance = 4;
 		anim.SetFloat("MovementFactor", 1);
 		Engine.Run(0.5f);
 		Assert.Equal(4.5f, Variables.cameraDistance, 2);

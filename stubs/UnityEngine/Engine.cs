@@ -102,7 +102,7 @@ namespace UnityEngine
 						if (first) Contact(a, b, "OnTriggerEnter", b, a);
 						Contact(a, b, "OnTriggerStay", b, a);
 					}
-					else if (first) Contact(a, b, "OnCollisionEnter", new Collision { collider = b }, new Collision { collider = a });
+					else if (first && ((ra != null && !ra.isKinematic) || (rb != null && !rb.isKinematic))) Contact(a, b, "OnCollisionEnter", new Collision { collider = b }, new Collision { collider = a });
 				}
 			foreach (var (a, b) in contacts)
 				if ((a.isTrigger || b.isTrigger) && !touching.Contains((a, b)) && all.Contains(a) && all.Contains(b) && !a.destroyed && !b.destroyed)

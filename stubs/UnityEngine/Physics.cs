@@ -49,7 +49,7 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider;
-		public GameObject gameObject { get { return collider.gameObject; } }
+		public GameObject gameObject { get { return collider.attachedRigidbody != null ? collider.attachedRigidbody.gameObject : collider.gameObject; } }
 	}
 
 	public static class Physics
