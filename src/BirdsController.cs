@@ -28,7 +28,8 @@ public class BirdsController : MonoBehaviour {
         {
             if (changeRot == false)
             {
-                transform.eulerAngles = new Vector3(transform.localRotation.x - 0, transform.localRotation.y + 180, transform.localRotation.z - 0) ;
+                transform.eulerAngles = new Vector3(transform.eulerAngles.x - 0, transform.eulerAngles.y + 180, transform.eulerAngles.z - 0) ;
+                changeRot = true;
             }
 
 			// Walking happens only before takeoff. Only this class sets isFly, and it never clears
@@ -144,6 +145,7 @@ public class BirdsController : MonoBehaviour {
 		if(obj.gameObject.CompareTag("Player")) 
 		{
 			startCal = true;
+			changeRot = false;
 			anim.enabled = true;
 			gameObject.transform.LookAt(obj.transform);
 		}

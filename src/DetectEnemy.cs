@@ -93,7 +93,7 @@ public class DetectEnemy : MonoBehaviour {
 			}
 			// Bites only while the player is nearer than PlayerRangeDistance and a target is still
 			// set. Otherwise the AI is sent back to the player.
-			if(Vector3.Distance(gameObject.transform.position, tempPlayer.gameObject.transform.position) < PlayerRangeDistance && PatnerAi.AI.WorkingMemory.GetItem<GameObject>("Attack") != null)
+			if(tempPlayer != null && Vector3.Distance(gameObject.transform.position, tempPlayer.gameObject.transform.position) < PlayerRangeDistance && PatnerAi.AI.WorkingMemory.GetItem<GameObject>("Attack") != null)
 			{
 				if(Vector3.Distance(gameObject.transform.position, tempEnemy.gameObject.transform.position) < 1.1f)
 				{
@@ -150,10 +150,10 @@ public class DetectEnemy : MonoBehaviour {
 	}
 	void DamageEnemey()
 	{
-	if(tempEnemy.GetComponent<EnemyHealth>() != null)
+		attackTime = false;
+	if(tempEnemy != null && tempEnemy.GetComponent<EnemyHealth>() != null)
 		{
 			tempEnemy.GetComponent<EnemyHealth>().getDamage(AttackAmmount);
-			attackTime = false;
 		}
 	}
 	/// <summary>

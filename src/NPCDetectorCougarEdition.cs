@@ -82,8 +82,8 @@ public class NPCDetectorCougarEdition : MonoBehaviour
 								GameObject.FindGameObjectWithTag ("Player").GetComponent <Animator> ().SetBool ("IsShortAttack", true);
 
 						}			
-						// col is a single shared slot, so a later hit replaces the victim that the
-						// pending GetTarget and SetFree act on.
+						// col is a single shared slot: a later hit replaces the victim that the
+						// pending GetTarget acts on; the grab and SetFree take their own victim.
 						col = collide;
 						Invoke ("GetTarget", 3.5f);
 						// Besides counting the kill, this retags the victim as "Untagged", so
@@ -232,14 +232,16 @@ public class NPCDetectorCougarEdition : MonoBehaviour
 				}
 				// The victim is destroyed 1.7 s after the grab: 1.5 s until SetFree, then 0.2 s
 				// more.
-				Invoke ("SetFree", 1.5f);	
+				StartCoroutine (SetFree (col));	
 		}
 
-		private void SetFree ()
+		private IEnumerator SetFree (Collider victim)
 		{
-				if (col != null) {
-						Destroy (col.gameObject, 0.2f);
-						col = null;
+				yield return new WaitForSeconds (1.5f);
+				if (victim != null) {
+						Destroy (victim.gameObject, 0.2f);
+						if (col == victim)
+								col = null;
 				}
 		}
 
@@ -248,8 +250,8 @@ public class NPCDetectorCougarEdition : MonoBehaviour
 		/// </summary>
 		private IEnumerator DisapperEnemyOrAniaml (Collider collide)
 		{
-				col = collide;
 				yield return new WaitForSeconds (4.25f);
+				col = collide;
 				GrabObject (collide);
 		
 		}

@@ -32,9 +32,7 @@ public class OutfitManager : MonoBehaviour {
 
     public void setHat(Transform hatContainer, int indexOfPlayer)
     {
-        // The range check reads the current player's hat, but the lookup below uses indexOfPlayer;
-        // the two only agree when indexOfPlayer equals UserPrefs.playerID.
-        if(UserPrefs.catData[UserPrefs.playerID].currHat > -1 && UserPrefs.catData[UserPrefs.playerID].currHat < Variables.totalHats)
+        if(UserPrefs.catData[indexOfPlayer].currHat > -1 && UserPrefs.catData[indexOfPlayer].currHat < Variables.totalHats)
         {
             // A child name missing under hatContainer makes FindChild return null and the next
             // line throw.
@@ -56,7 +54,7 @@ public class OutfitManager : MonoBehaviour {
 
     public void setGlasses(Transform glassesContainer, int indexOfPlayer)
     {
-        if(UserPrefs.catData[UserPrefs.playerID].currGlasses > -1 && UserPrefs.catData[UserPrefs.playerID].currGlasses < Variables.totalGlasses)
+        if(UserPrefs.catData[indexOfPlayer].currGlasses > -1 && UserPrefs.catData[indexOfPlayer].currGlasses < Variables.totalGlasses)
         {
             currentGlasses = glassesContainer.FindChild(glassesArray[UserPrefs.catData[indexOfPlayer].currGlasses]);
             // Glasses at index 0 carry their own MeshRenderer, while every other style is a parent
@@ -190,14 +188,24 @@ public class OutfitManager : MonoBehaviour {
     public void hideOutfitNormal()
     {
         // Hides just the last pieces this instance looked up; for glasses other than index 0 the
-        // renderers sit on children, so the parent renderer may not be the visible one.
+        // renderers sit on children.
         if (currentHat != null)
         {
             currentHat.GetComponent<MeshRenderer>().enabled = false;
         }
         if (currentGlasses != null)
         {
-            currentGlasses.GetComponent<MeshRenderer>().enabled = false;
+            if (currentGlasses.name != glassesArray[0])
+            {
+                for (int j = 0; j < currentGlasses.childCount; j++)
+                {
+                    currentGlasses.GetChild(j).GetComponent<MeshRenderer>().enabled = false;
+                }
+            }
+            else
+            {
+                currentGlasses.GetComponent<MeshRenderer>().enabled = false;
+            }
         }
     }
 

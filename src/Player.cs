@@ -189,7 +189,7 @@ public class Player : MonoBehaviour
         }
         if (!anim.GetBool("NormalAttack") && !anim.GetBool("Attack"))
        {
-            if (anim.GetFloat("MovementFactor") > 0)
+            if (anim.GetFloat("MovementFactor") > 0.011f)
             {
                 runningEffectController.playRunEffect();
             }

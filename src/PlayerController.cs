@@ -211,7 +211,7 @@ public class PlayerController : Player
         float noGravityTime = 1.1f;
 
 		isJump = true;
-		// SetFree also clears isBusy and isAttack, 4 s after the jump starts.
+		// SetFree also clears isAttack, and isBusy unless a skid is on, 4 s after the jump starts.
 		Invoke("SetFree", jumpTime);
 
 		const float colliderTranslateSpeed = 4f;
@@ -239,7 +239,7 @@ public class PlayerController : Player
 
 	private void SetFree()
 	{
-		isBusy = false;
+		isBusy = isSkid;
 		isJump = false;
 		isAttack = false;
 	}

@@ -15,18 +15,20 @@ public class TempGamePlayButtonScipt : MonoBehaviour {
 	
 	}
 	/// <summary>
-	/// Both attacks open a 1 s window in which a bite can kill.
+	/// Both attacks open a 1 s window in which a bite can kill; a new attack restarts it.
 	/// </summary>
 	public void JumpAttack()
 	{
 		anim.SetBool ("JumpAttack", true);
 		NPCDetectByCougar.KillIt = true;
+		CancelInvoke ("DisableKillIt");
 		Invoke ("DisableKillIt", 1f);
 	}
 	public void NormalAttack()
 	{
 		anim.SetBool ("NormalAttack", true);
 		NPCDetectByCougar.KillIt = true;
+		CancelInvoke ("DisableKillIt");
 		Invoke ("DisableKillIt", 1f);
 	}
 	private void DisableKillIt ()

@@ -96,7 +96,13 @@ public class MenuTests : GameTest
 		Assert.False(Shown(outfit.hatContainer, "Hat1"));
 		Assert.True(Shown(outfit.glassesContainer, "Glasses3/Lens"));
 		Assert.Same(hair[0], outfit.hairContainer.GetComponent<Renderer>().material.mainTexture);
+		outfit.showHat(1);
+		outfit.showGlasses(1);
+		outfit.hideOutfitNormal();
+		Assert.False(Shown(outfit.hatContainer, "Hat2"));
+		Assert.False(Shown(outfit.glassesContainer, "Glasses3/Lens"));
 
+		outfit.showOutfitOnStart();
 		outfit.hideOutfit(1);
 		Assert.False(Shown(outfit.hatContainer, "Hat2"));
 		Assert.False(Shown(outfit.glassesContainer, "Glasses3/Lens"));

@@ -82,7 +82,11 @@ public class PlayerTests : GameTest
 		buttons.NormalAttack();
 		Assert.True(Anim.GetBool("NormalAttack"));
 		Assert.True(detector.KillIt);
-		Engine.Run(1);
+		Engine.Run(0.6f);
+		buttons.JumpAttack();
+		Engine.Run(0.6f);
+		Assert.True(detector.KillIt);
+		Engine.Run(0.5f);
 		Assert.False(detector.KillIt);
 
 		Cat.MeleeAttack();
@@ -149,18 +153,24 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void KillingPrey_NeedsTheKillWindowAndPaysForAGrabInStealth()
+	public void KillingPrey_NeedsTheKillWindowAndGrabsPaysForAndEatsEachOfTwoVictimsInStealth()
 	{
 		Gameplay();
-		Variables.currentMissionCount = 1;
+		Constants.currentLevelType = Constants.LevelType.HUMAN_KILLING;
+		Variables.currentMissionCount = 2;
 		prey.transform.position = new Vector3(0, 0, 1.5f);
+		var second = (GameObject)Object.Instantiate(prey);
 		Engine.Step();
 		Assert.Equal("Enemy", prey.tag);
 		detector.isStealthActive = true;
 		buttons.JumpAttack();
 		Engine.Run(4.3f);
-		Assert.Equal(20, UserPrefs.totalCoins);
-		Assert.Equal(20, PlayerPrefs.GetInt("totalCoins"));
+		Assert.Equal("Jaw", prey.transform.parent.name);
+		Assert.Equal("Jaw", second.transform.parent.name);
+		Assert.Equal(40, UserPrefs.totalCoins);
+		Assert.Equal(40, PlayerPrefs.GetInt("totalCoins"));
+		Engine.Run(1.8f);
+		Assert.True(prey == null && second == null);
 	}
 
 	[Fact]

@@ -52,7 +52,7 @@ public class WorldTests : GameTest
 			bird.AddComponent<Rigidbody>();
 			Box<BoxCollider>(bird, 30, true);
 			bird.AddComponent<BirdsController>();
-			cat = Make("Player", "Player", z: 7);
+			cat = Make("Player", "Player", x: 7);
 			Box<BoxCollider>(cat);
 		});
 		Engine.Step();
@@ -65,7 +65,8 @@ public class WorldTests : GameTest
 		Engine.Step();
 		var anim = bird.GetComponent<Animator>();
 		Assert.True(anim.GetBool("IsWalk"));
-		Assert.True(bird.transform.position.z < 0);
+		Assert.True(bird.transform.position.x < 0);
+		Assert.Equal(0f, bird.transform.position.z, 3);
 		cat.transform.position = bird.transform.position + new Vector3(0, 0, 3);
 		Engine.Step();
 		Assert.True(anim.GetBool("IsFly"));
@@ -111,11 +112,14 @@ public class WorldTests : GameTest
 			enemy = Make("Male", "Enemy", z: 1);
 			Box<BoxCollider>(enemy);
 			enemy.AddComponent<EnemyHealth>();
-			man = Make("Player", "Player", z: 5);
+			man = Make("Player", "Player", z: 20);
 			Box<BoxCollider>(man);
 		});
 		Engine.Step();
 		var memory = companion.PatnerAi.AI.WorkingMemory;
+		Assert.False(memory.GetItem<bool>("Bite"));
+		man.transform.position = new Vector3(0, 0, 5);
+		Engine.Step();
 		Assert.Equal(3, memory.GetItem<int>("Speed"));
 		Assert.Equal("PointA", memory.GetItem<GameObject>("TargetPoint").name);
 		Assert.Same(enemy, memory.GetItem<GameObject>("Attack"));
@@ -125,12 +129,18 @@ public class WorldTests : GameTest
 		Engine.Run(1.1f);
 		Assert.True(enemy == null);
 
-		man.transform.position = new Vector3(0, 0, 9);
 		enemy = Make("Male", "Enemy", z: 1);
 		Box<BoxCollider>(enemy);
+		enemy.AddComponent<EnemyHealth>();
+		Engine.Step();
+		man.transform.position = new Vector3(0, 0, 9);
 		Engine.Step();
 		Assert.Null(memory.GetItem<GameObject>("Attack"));
 		Assert.False(memory.GetItem<bool>("Bite"));
+		Engine.Run(0.5f);
+		man.transform.position = new Vector3(0, 0, 5);
+		Engine.Run(0.6f);
+		Assert.Equal(60, enemy.GetComponent<EnemyHealth>().health);
 		companion.FollowPoint();
 		Assert.Equal("PointA", memory.GetItem<GameObject>("Player").name);
 		Assert.Equal("PointA", memory.GetItem<GameObject>("NearPlayer").name);

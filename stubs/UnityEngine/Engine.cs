@@ -118,6 +118,7 @@ namespace UnityEngine
 		}
 
 		internal static void AddInvoke(MonoBehaviour owner, string method, float delay) { invokes.Add((owner, method, now + delay)); }
+		internal static void CancelInvoke(MonoBehaviour owner, string method) { invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && i.method == method); }
 
 		internal static void Resume(Coroutine c)
 		{

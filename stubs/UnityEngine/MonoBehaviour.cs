@@ -56,6 +56,7 @@ namespace UnityEngine
 		}
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
+		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
