@@ -28,7 +28,7 @@ public class BirdsController : MonoBehaviour {
         {
             if (changeRot == false)
             {
-                transform.eulerAngles = new Vector3(transform.eulerAngles.x - 0, transform.eulerAngles.y + 180, transform.eulerAngles.z - 0) ;
+                transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y + 180, transform.eulerAngles.z);
                 changeRot = true;
             }
 

@@ -13,8 +13,8 @@ public class DecorationController : MonoBehaviour {
 		//Place in home if unlocked
 		if((bool)UserPrefs.decorationPropsUnlockArray[gameObject.name])
 		{
-			transform.position = (positionInHome.position);
-			transform.rotation = (positionInHome.rotation);
+			transform.position = positionInHome.position;
+			transform.rotation = positionInHome.rotation;
 			// A disabled component marks the decoration as collected, which OnTriggerEnter checks.
 			GetComponent<DecorationController>().enabled = false;
 			transform.FindChild("Sparkle").gameObject.SetActive(false);
@@ -35,8 +35,8 @@ public class DecorationController : MonoBehaviour {
 		{
 			Object.Instantiate(Resources.Load("uGUIMenus/DecorateHomePopup"));
 			SingeltonBase<SoundManager>.Instance.playCollectibleSound(4);
-			transform.position = (positionInHome.position);
-			transform.rotation = (positionInHome.rotation);
+			transform.position = positionInHome.position;
+			transform.rotation = positionInHome.rotation;
 		    // Keyed by name, so renaming the object in the scene loses its saved unlock.
 		    UserPrefs.decorationPropsUnlockArray[gameObject.name] = true;
 			if(gameObject.name.Equals("MermaidBed"))

@@ -203,8 +203,6 @@ public class NPCDetectorCougarEdition : MonoBehaviour
 						//Stealth attact 
 						UserPrefs.totalCoins += 20;
 						UserPrefs.Save ();
-						GameObject Player = GameObject.FindGameObjectWithTag ("Player");
-
 				}
 		
 				// If GetTarget's conditions were not met, the victim has no parent, so it tries

@@ -63,7 +63,7 @@ public class Player : MonoBehaviour
     public void InitializeComponents()
 	{
         Dectect = GameObject.FindObjectOfType<NPCDetectorCougarEdition>();
-        control = GameObject.FindObjectOfType<PlayerController>() as PlayerController;
+        control = GameObject.FindObjectOfType<PlayerController>();
         playerObject = gameObject;
 		playerTransform = transform;
 		playerRigidbody = GetComponent<Rigidbody> ();

@@ -148,7 +148,7 @@ public class PlayerController : Player
         SingeltonBase<GAManager>.Instance.LogDesignEvent("GamePlay:LevStart" + UserPrefs.currentLevel);
 
         // Found by name. setHealth and CarHit read its Image fill as the player's health.
-        healthBar = (GameObject.Find("bar_HealthFill1"));
+        healthBar = GameObject.Find("bar_HealthFill1");
 
 		isSkid = false;
 		speed = 0.06f;
@@ -208,17 +208,11 @@ public class PlayerController : Player
 	public System.Collections.IEnumerator Jump()
 	{
         float jumpTime = 4f;
-        float noGravityTime = 1.1f;
 
 		isJump = true;
 		// SetFree also clears isAttack, and isBusy unless a skid is on, 4 s after the jump starts.
 		Invoke("SetFree", jumpTime);
 
-		const float colliderTranslateSpeed = 4f;
-
-		float colliderYOffset = originalColliderY;
-		float targetColliderY = 2.1f;
-		bool upDirection = true;
 		// The loop body runs once, because it sets isJump false itself. The collider is raised for
 		// about 0.2 s and then ends at a fixed 0.37.
 		while (isJump)
@@ -309,7 +303,7 @@ public class PlayerController : Player
 			isSkid = true;
 			// This subtracts directly without going through setHealth, so this path never calls
 			// LevelFail.
-			healthBar.GetComponent<Image>().fillAmount -=(0.15f);
+			healthBar.GetComponent<Image>().fillAmount -= 0.15f;
 			Invoke ("ResetIdle", 1.5f);
 		}
 	}
@@ -348,13 +342,13 @@ public class PlayerController : Player
 			GetComponent<Animator>().SetBool("IsHit", true);
 			Invoke("ResetHit", 0.1f);
 			if (UserPrefs.currentLevel == 17)
-				healthBar.GetComponent<Image>().fillAmount -=(0.10f);
+				healthBar.GetComponent<Image>().fillAmount -= 0.10f;
 			else
-				healthBar.GetComponent<Image>().fillAmount -=(0.12f);
+				healthBar.GetComponent<Image>().fillAmount -= 0.12f;
 		}
 		else
 		{
-			healthBar.GetComponent<Image>().fillAmount =(0.0f);
+			healthBar.GetComponent<Image>().fillAmount = 0.0f;
 			Camera.main.GetComponent<GameOverManager>().LevelFail();
 		}
 	}

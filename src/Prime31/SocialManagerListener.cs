@@ -43,7 +43,7 @@ namespace Prime31
 					socialManager.TwitterLogin();
 				}
 			} else if (this.name.Equals ("btnPostTweet")) {
-				SocialManagerLocalize socialManagerLocalize = GameObject.FindWithTag("TweetField").GetComponent<SocialManagerLocalize>();socialManagerLocalize.postTweet();
+				GameObject.FindWithTag("TweetField").GetComponent<SocialManagerLocalize>().postTweet();
 				if (UserPrefs.isSound) {
 					SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.UNMUTESOUND);
 				}
@@ -56,7 +56,7 @@ namespace Prime31
 				}
 
 			} else if (this.name.Equals ("btnCancelTweet")) {
-				SocialManagerLocalize socialManagerLocalize = GameObject.FindWithTag("TweetField").GetComponent<SocialManagerLocalize>();socialManagerLocalize.hideTwitterDialogue();
+				GameObject.FindWithTag("TweetField").GetComponent<SocialManagerLocalize>().hideTwitterDialogue();
 				if (UserPrefs.isSound) {
 					SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.UNMUTESOUND);
 				}

@@ -74,19 +74,17 @@ namespace Prime31
 			SocialManager socialManager = GameObject.FindWithTag("SocialManager").GetComponent<SocialManager>();
 			socialManager.TwitterPostStatus(tweetTxt);
 
-			GameObject objgo;
-			objgo = GameObject.FindWithTag("TweetPopup")as GameObject;
+			GameObject tweetPopup = GameObject.FindWithTag("TweetPopup");
 
-			if (objgo)
-				Destroy (objgo);
+			if (tweetPopup)
+				Destroy (tweetPopup);
 		}
 
 		public void hideTwitterDialogue(){
-			GameObject objgo;
-			objgo = GameObject.FindWithTag("TweetPopup")as GameObject;
+			GameObject tweetPopup = GameObject.FindWithTag("TweetPopup");
 
-			if (objgo)
-				Destroy (objgo);
+			if (tweetPopup)
+				Destroy (tweetPopup);
 		}
 	}
 
