@@ -37,7 +37,7 @@ public class ChallengeStartCounterScript : MonoBehaviour {
 		counterCG.alpha = 0;
 		turn ++;
 		
-		if(turn < 4){
+		if(turn < items.Length){
 			
 			counterCG = items[turn].GetComponent<CanvasGroup>();
 			counterCG.alpha = 1;
