@@ -7,14 +7,14 @@ using UnityEngine;
 public class BirdsController : MonoBehaviour {
 	private float flyRange = 3.5f;
 	Animator anim;
-	private bool startCal;
+	private bool isTracking;
 	private bool isFly;
 	private bool changeRot;
 	private bool isDead;
 	// Use this for initialization
 	void Start () {
 		anim = GetComponent<Animator>();
-		startCal = false;
+		isTracking = false;
 		isFly = false;
 		changeRot = false;
 		isDead = false;
@@ -24,7 +24,7 @@ public class BirdsController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		if (startCal == true && isDead == false)
+		if (isTracking == true && isDead == false)
         {
             if (changeRot == false)
             {
@@ -82,7 +82,7 @@ public class BirdsController : MonoBehaviour {
 
         }
 
-		// Runs every frame after death, even though SetDeath has cleared startCal.
+		// Runs every frame after death, even though SetDeath has cleared isTracking.
 		if (isDead == true) 
 		{
 			gameObject.GetComponent<Rigidbody>().isKinematic = false;
@@ -125,7 +125,7 @@ public class BirdsController : MonoBehaviour {
 	{
 		gameObject.GetComponent<Rigidbody>().isKinematic = false;
 		isDead = true;
-		startCal = false;
+		isTracking = false;
 		if (!anim.GetBool("IsDeath"))
 		{
 			anim.SetBool("IsDeath" , true);
@@ -144,7 +144,7 @@ public class BirdsController : MonoBehaviour {
 		anim.enabled = true;
 		if(obj.gameObject.CompareTag("Player")) 
 		{
-			startCal = true;
+			isTracking = true;
 			changeRot = false;
 			anim.enabled = true;
 			gameObject.transform.LookAt(obj.transform);
@@ -169,7 +169,7 @@ public class BirdsController : MonoBehaviour {
 	{
 		if(obj.gameObject.CompareTag("Player") && anim.GetBool("IsWalk")) 
 		{
-			startCal = false;
+			isTracking = false;
 			SetIdle();
 		}
 	}

@@ -40,7 +40,7 @@ public class DecorationController : MonoBehaviour {
 		    // Keyed by name, so renaming the object in the scene loses its saved unlock.
 		    UserPrefs.decorationPropsUnlockArray[gameObject.name] = true;
 			if(gameObject.name.Equals("MermaidBed"))
-				Invoke("setSleepFunctionalty",3f);
+				Invoke("setSleepFunctionality",3f);
 		    UserPrefs.Save();
 			GetComponent<DecorationController>().enabled = false;
 			transform.FindChild("Sparkle").gameObject.SetActive(false);
@@ -68,7 +68,7 @@ public class DecorationController : MonoBehaviour {
 		}
 	}
 	
-	private void setSleepFunctionalty(){
+	private void setSleepFunctionality(){
 		GetComponent<BedController>().enabled = true;
 	}
 }

@@ -144,11 +144,11 @@ public class DetectEnemy : MonoBehaviour {
 		if(isAttacking == true && attackTime == false)
 		{
 			attackTime = true;
-			Invoke ("DamageEnemey",AttackDelay);
+			Invoke ("DamageEnemy",AttackDelay);
 		}
 		
 	}
-	void DamageEnemey()
+	void DamageEnemy()
 	{
 		attackTime = false;
 	if(tempEnemy != null && tempEnemy.GetComponent<EnemyHealth>() != null)

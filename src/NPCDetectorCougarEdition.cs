@@ -103,17 +103,17 @@ public class NPCDetectorCougarEdition : MonoBehaviour
 
 						// Only solid box colliders are resized; trigger colliders keep their
 						// shape.
-						BoxCollider[] TriggerColliders = collide.GetComponents<BoxCollider> ();
-						for (int i = 0; i < TriggerColliders.Length; i++) {
-								if (!TriggerColliders [i].isTrigger) {
-										TriggerColliders [i].center = new Vector3 (0.01932714f, 0.1695936f, 0.1765169f);
-										TriggerColliders [i].size = new Vector3 (0.3480337f, 0.1980515f, 1.063581f);
+						BoxCollider[] boxColliders = collide.GetComponents<BoxCollider> ();
+						for (int i = 0; i < boxColliders.Length; i++) {
+								if (!boxColliders [i].isTrigger) {
+										boxColliders [i].center = new Vector3 (0.01932714f, 0.1695936f, 0.1765169f);
+										boxColliders [i].size = new Vector3 (0.3480337f, 0.1980515f, 1.063581f);
 								}
 						}
 						StartCoroutine (AssignRotation (collide));
 						collide.GetComponent <RendrerPerformanceOptimization> ().enabled = false;
 						collide.GetComponent <Rigidbody> ().isKinematic = true;
-						StartCoroutine (DisapperEnemyOrAniaml (collide));
+						StartCoroutine (DisappearEnemyOrAnimal (collide));
 			
 				}
 		
@@ -144,7 +144,7 @@ public class NPCDetectorCougarEdition : MonoBehaviour
 						PlayAnimalDeathSound (collide);
 						SharedCodeAnimalHuman (collide);
 			
-						StartCoroutine (DisapperEnemyOrAniaml (collide));
+						StartCoroutine (DisappearEnemyOrAnimal (collide));
 						StartCoroutine (AnimalBlood (collide));
 				}
 		}
@@ -246,7 +246,7 @@ public class NPCDetectorCougarEdition : MonoBehaviour
 		/// <summary>
 		/// A grab happens 4.25 s after the kill, which is 0.75 s after the 3.5 s GetTarget call.
 		/// </summary>
-		private IEnumerator DisapperEnemyOrAniaml (Collider collide)
+		private IEnumerator DisappearEnemyOrAnimal (Collider collide)
 		{
 				yield return new WaitForSeconds (4.25f);
 				col = collide;

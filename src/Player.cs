@@ -32,7 +32,7 @@ public class Player : MonoBehaviour
     public bool EnableJoystick;
     public bool goUp = false;
     PlayerController control;
-    NPCDetectorCougarEdition Dectect;
+    NPCDetectorCougarEdition detector;
     GameObject TutorialpopUp;
     PlayerRunningEffectController runningEffectController;
 
@@ -62,7 +62,7 @@ public class Player : MonoBehaviour
 
     public void InitializeComponents()
 	{
-        Dectect = GameObject.FindObjectOfType<NPCDetectorCougarEdition>();
+        detector = GameObject.FindObjectOfType<NPCDetectorCougarEdition>();
         control = GameObject.FindObjectOfType<PlayerController>();
         playerObject = gameObject;
 		playerTransform = transform;

@@ -6,16 +6,16 @@ using UnityEngine;
 /// </summary>
 public class RendrerPerformanceOptimization : MonoBehaviour {
 	
-	MeshRenderer meshRendrer ;
-	SkinnedMeshRenderer skinMeshRendrer;
+	MeshRenderer meshRenderer ;
+	SkinnedMeshRenderer skinMeshRenderer;
 	Animator anim;
 		// Use this for initialization
 		void Awake ()
 		{
 				if (GetComponent <MeshRenderer> ()) {
-						meshRendrer = GetComponent <MeshRenderer> ();
+						meshRenderer = GetComponent <MeshRenderer> ();
 				} else if (GetComponent <SkinnedMeshRenderer> ()) {
-						skinMeshRendrer = GetComponent <SkinnedMeshRenderer> ();
+						skinMeshRenderer = GetComponent <SkinnedMeshRenderer> ();
 				}
 				if (GetComponentInParent <Animator> ()) {
 						// The Animator may sit on a parent and be shared by several parts, so any
@@ -26,10 +26,10 @@ public class RendrerPerformanceOptimization : MonoBehaviour {
 	
 		void OnBecameVisible ()
 		{
-				if (meshRendrer) {
-						meshRendrer.enabled = true;
-				} else if (skinMeshRendrer) {
-						skinMeshRendrer.enabled = true;
+				if (meshRenderer) {
+						meshRenderer.enabled = true;
+				} else if (skinMeshRenderer) {
+						skinMeshRenderer.enabled = true;
 				}
 				if (anim) 
 				{
@@ -39,10 +39,10 @@ public class RendrerPerformanceOptimization : MonoBehaviour {
 
 		void OnBecameInvisible ()
 		{
-				if (meshRendrer) {
-						meshRendrer.enabled = false;
-				} else if (skinMeshRendrer) {
-						skinMeshRendrer.enabled = false;
+				if (meshRenderer) {
+						meshRenderer.enabled = false;
+				} else if (skinMeshRenderer) {
+						skinMeshRenderer.enabled = false;
 				}
 				if (anim) 
 				{

@@ -5,12 +5,12 @@ public class ShadowsPerDevice : MonoBehaviour
 		public MeshRenderer[] ObjectsCastingShadows;
 		public MeshRenderer[] ObjectsReciveingShadows;
 		public Light[] Lights;
-		int CastShadowsLength, ReciveShadowsLength, LightsLength;
+		int CastShadowsLength, ReceiveShadowsLength, LightsLength;
 		
 		void Awake()
 		{
 				CastShadowsLength = ObjectsCastingShadows.Length;
-				ReciveShadowsLength = ObjectsReciveingShadows.Length;
+				ReceiveShadowsLength = ObjectsReciveingShadows.Length;
 				LightsLength = Lights.Length;
 				// While StaticVariables is unset, memory reads 0, so shadows are disabled.
 				if (StaticVariables.supportShadows == false ||StaticVariables.SystemMemorySize < 1000) {
@@ -31,7 +31,7 @@ public class ShadowsPerDevice : MonoBehaviour
 						ObjectsCastingShadows [i].shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
 				}
 		
-				for (int i = 0; i < ReciveShadowsLength; i++) {
+				for (int i = 0; i < ReceiveShadowsLength; i++) {
 						ObjectsReciveingShadows [i].receiveShadows = false;
 				}
 		
@@ -46,7 +46,7 @@ public class ShadowsPerDevice : MonoBehaviour
 						ObjectsCastingShadows [i].shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.On;
 				}
 		
-				for (int i = 0; i < ReciveShadowsLength; i++) {
+				for (int i = 0; i < ReceiveShadowsLength; i++) {
 						ObjectsReciveingShadows [i].receiveShadows = true;
 				}
 		

@@ -14,7 +14,7 @@ public class ShoutingMan : MonoBehaviour {
 				// Target is set together with haveSeen, so it is non-null here.
 				if (haveSeen) {
 						if (GetComponentInParent <RendrerPerformanceOptimization> ()) {
-								// Turns the object holding PerformanceOptimization toward the
+								// Turns the object holding RendrerPerformanceOptimization toward the
 								// player every frame once the player has been seen, including
 								// pitch.
 								GetComponentInParent <RendrerPerformanceOptimization> ().gameObject.transform.LookAt (Target.transform, Vector3.up);

@@ -8,12 +8,12 @@ public class TutorialDetector : MonoBehaviour {
 	Image AttackButtonImage;
 	Image JumpButtonImage;
 	Text jumpText;
-	Text t;
-	int i;
+	Text attackText;
+	int preyContacts;
 	
 	void Awake ()
 	{
-		i = 0;
+		preyContacts = 0;
 		FindObjectOfType <Radar> ().enabled = false;
 
 		// The radar is off for the first 2 s. On level 1 its hint then shows until 4.5 s.
@@ -21,7 +21,7 @@ public class TutorialDetector : MonoBehaviour {
 
 		if (UserPrefs.currentLevel == 0) {
 			AttackButtonImage = GameObject.Find ("AttackNowImage").GetComponent <Image> ();
-			t = GameObject.Find ("AttackNowText").GetComponent <Text> ();
+			attackText = GameObject.Find ("AttackNowText").GetComponent <Text> ();
 			JumpButtonImage = GameObject.Find ("JumpNowImage").GetComponent <Image> ();
 			jumpText = GameObject.Find ("JumpNowText").GetComponent <Text> ();
 		}
@@ -34,11 +34,11 @@ public class TutorialDetector : MonoBehaviour {
 		if (UserPrefs.currentLevel == 1) {
 			GameObject.Find ("RadarImage").GetComponent <Image> ().enabled = true;
 			GameObject.Find ("RadarText").GetComponent <Text> ().enabled = true;
-			Invoke ("DisbaleRadarTutorial", 2.5f);	
+			Invoke ("DisableRadarTutorial", 2.5f);	
 		}
 	}
 
-	void DisbaleRadarTutorial ()
+	void DisableRadarTutorial ()
 	{
 		GameObject.Find ("RadarImage").GetComponent <Image> ().enabled = false;
 		GameObject.Find ("RadarText").GetComponent <Text> ().enabled = false;
@@ -50,12 +50,12 @@ public class TutorialDetector : MonoBehaviour {
 
 	void OnTriggerEnter (Collider collide)
 	{
-		// i keeps the hint sequence to the first Enemy or Animal contact.
-		if (UserPrefs.currentLevel == 0 && i == 0) {
+		// preyContacts keeps the hint sequence to the first Enemy or Animal contact.
+		if (UserPrefs.currentLevel == 0 && preyContacts == 0) {
 			if (collide.gameObject.CompareTag ("Enemy") || collide.gameObject.CompareTag ("Animal")) {
-				i++;
+				preyContacts++;
 				AttackButtonImage.enabled = true;
-				t.enabled = true;
+				attackText.enabled = true;
 				// The attack hint shows for 2.5 s, then the jump hint for 2.5 s.
 				Invoke ("DisableNow", 2.5f);
 				
@@ -66,7 +66,7 @@ public class TutorialDetector : MonoBehaviour {
 	void DisableNow ()
 	{
 		AttackButtonImage.enabled = false;
-		t.enabled = false;
+		attackText.enabled = false;
 		JumpButtonImage.enabled = true;
 		jumpText.enabled = true;
 		
